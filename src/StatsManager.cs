@@ -61,8 +61,7 @@ public class StatsManager : MonoBehaviour
     {
         Points.text = "Points - " + Kills.ToString();
         Tokens.text = "Tokens - " + tokens.ToString();
-        // Seconds are not zero-padded, so 65 seconds left shows as 1:5.
-        Timer.text = "Time Remaining \n" + Mathf.FloorToInt(WinStateTimer / 60).ToString() + ":" + Mathf.FloorToInt(WinStateTimer % 60).ToString();
+        Timer.text = "Time Remaining \n" + Mathf.FloorToInt(WinStateTimer / 60).ToString() + ":" + Mathf.FloorToInt(WinStateTimer % 60).ToString("00");
 
         WinStateTimer -= Time.deltaTime;
 

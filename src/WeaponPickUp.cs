@@ -63,6 +63,7 @@ public class WeaponPickUp : MonoBehaviour
         weaponModifiers.bulletNum = bulletNum;
         weaponModifiers.Spread = Spread;
         weaponModifiers.fireRate = fireRate;
+        weaponModifiers.burstRate = burstRate;
         weaponModifiers.ammoInMag = reserveAmmo;
         weaponModifiers.reserveAmmo = reserveAmmo;
         weaponModifiers.reloadTimer = reloadTimer;
