@@ -32,6 +32,7 @@ public class PlayerTests : SceneTest
 
         Engine.Step(0.02);
         Input.SetAxis("Vertical", 1);
+        Input.SetAxis("Horizontal", 1);
         Engine.Step(1);
         Assert.Equal(movement.walkSpeed, player.transform.position.magnitude, 0.01);
         Assert.False(playerAudio.isRunning);
