@@ -11,9 +11,8 @@ namespace UnityEngine
     {
         const float FixedStep = 0.02f;
         const double Slack = 1e-6;
-
         // Unscaled seconds a frame.
-        public static double frameTime = 0.02;
+        const double FrameTime = 0.02;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Routine> routines = new List<Routine>();
@@ -53,13 +52,13 @@ namespace UnityEngine
 
         public static void Step(double seconds)
         {
-            for (double run = 0; run < seconds - Slack; run += frameTime) Frame();
+            for (double run = 0; run < seconds - Slack; run += FrameTime) Frame();
         }
 
         static void Frame()
         {
             frame++;
-            double delta = frameTime * Time.timeScale;
+            double delta = FrameTime * Time.timeScale;
             now += delta;
             Time.time = (float)now;
             for (fixedDue += delta; fixedDue >= FixedStep - Slack; fixedDue -= FixedStep)
