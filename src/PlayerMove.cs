@@ -42,7 +42,7 @@ public class PlayerMove : MonoBehaviour
         moveDirection *= speed;
 
         Vector3 movement = moveDirection;
-        controller.Move(movement * Time.deltaTime * speed);
+        controller.Move(movement * Time.deltaTime);
 
         if (HP <= 0)
         {

@@ -27,7 +27,7 @@ public class ArcadeTests : SceneTest
         avatar.AddComponent<CharacterController>();
         avatarMove = avatar.AddComponent<PlayerMove>();
         avatarMove.arcadeMachine = machine;
-        avatarMove.speed = 1;
+        avatarMove.speed = 2;
         avatarMove.HP = 3;
 
         winOptions = GameScene.Child("WinOptions", game, Vector3.zero);
@@ -93,8 +93,9 @@ public class ArcadeTests : SceneTest
     {
         Enter();
         Input.SetAxis("Vertical", 1);
-        Engine.Step(1);
+        Engine.Step(0.5);
         Input.SetAxis("Vertical", 0);
+        Engine.Step(0.5);
         Assert.Equal(1, avatar.transform.position.z, 0.05);
         Assert.True(arcadeZombie.transform.position.z < 4.1f);
 
