@@ -1,7 +1,8 @@
 /*
  * Each frame, casts a ray forward from this object. If it hits something on the Zombie layer, that
- * zombie's Outline is enabled and look sensitivity is halved. If it hits anything else, the last
- * outlined zombie is switched off and sensitivity is restored.
+ * zombie's Outline is enabled, a different zombie outlined before is switched off and look
+ * sensitivity is halved. If it hits anything else, the last outlined zombie is switched off and
+ * sensitivity is restored.
  */
 using UnityEngine;
 
@@ -30,6 +31,10 @@ public class OutlineToggle : MonoBehaviour
             if (hit.collider.gameObject.layer == zombieLayer)
             {
                 camRot.multiplier = 0.5f;
+                if (LastLookedAtZombie != null && LastLookedAtZombie != hit.collider.gameObject && LastLookedAtZombie.GetComponent<Outline>() != null)
+                {
+                    LastLookedAtZombie.GetComponent<Outline>().enabled = false;
+                }
                 LastLookedAtZombie = hit.collider.gameObject;
                 
                 if(LastLookedAtZombie.GetComponent<Outline>() != null)
