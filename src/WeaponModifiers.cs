@@ -25,8 +25,8 @@ public class WeaponModifiers : MonoBehaviour
 
     public int DMG = 1;
     /// <summary>
-    /// 1 fires one shot per cycle, 2 fires bulletNum shots burstRate seconds apart, and 3 fires
-    /// bulletNum spread pellets for one round of ammo.
+    /// 1 fires one shot per cycle, 2 fires bulletNum shots burstRate seconds apart (fewer when the
+    /// magazine runs out), and 3 fires bulletNum spread pellets for one round of ammo.
     /// </summary>
     public int weaponType = 1;
     public float fireRate = 1f;
@@ -158,7 +158,7 @@ public class WeaponModifiers : MonoBehaviour
 
     IEnumerator Burst()
     {
-        for (int i = 0; i < bulletNum; i++)
+        for (int i = 0; i < bulletNum && ammoInMag > 0; i++)
         {
             bloom = new Vector3(0, 0, 0);
             Instantiate(Bullet, Gun);
