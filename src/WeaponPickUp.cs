@@ -45,6 +45,7 @@ public class WeaponPickUp : MonoBehaviour
             {
                 other.GetComponent<PlayerAudio>().Purchase();
                 WeaponSwap();
+                buyPrompt.text = null;
             }
         }
     }
