@@ -45,15 +45,12 @@ public class CutsceneCam : MonoBehaviour
 
             if(camState == 1)
             {
-                float temp = Time.deltaTime * camSpeed;
                 // Each frame covers deltaTime times camSpeed of the remaining distance, so the
                 // camera slows as it nears the zombie.
-                Vector3 position = Vector3.Lerp(transform.position, Zombie.transform.position, temp);
-                transform.position = position;
+                transform.position = Vector3.Lerp(transform.position, Zombie.transform.position, Time.deltaTime * camSpeed);
 
-                float temp2 = Time.deltaTime * camRot;
                 transform.rotation = Quaternion.Euler(transform.eulerAngles.x,transform.eulerAngles.y,
-                    transform.eulerAngles.z + temp2);
+                    transform.eulerAngles.z + Time.deltaTime * camRot);
 
                 Zombie.GetComponent<Outline>().enabled = true;
                 Text.SetActive(true);

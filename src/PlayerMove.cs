@@ -41,8 +41,7 @@ public class PlayerMove : MonoBehaviour
         moveDirection.Normalize();
         moveDirection *= speed;
 
-        Vector3 movement = moveDirection;
-        controller.Move(movement * Time.deltaTime);
+        controller.Move(moveDirection * Time.deltaTime);
 
         if (HP <= 0)
         {
