@@ -28,17 +28,17 @@ public class PlayerAudio : MonoBehaviour
 
     void Update()
     {
-        float temp;
+        float spacing;
         if(isRunning)
         {
             // Running cuts the interval to 70 percent, so the default 0.5 s becomes 0.35 s, and it
             // raises walk volume by half.
-            temp = footstepSpacing * 0.7f;
+            spacing = footstepSpacing * 0.7f;
             WalkAS.volume = volume * 1.5f;
         }
         else
         {
-            temp = footstepSpacing;
+            spacing = footstepSpacing;
             WalkAS.volume = volume;
         }
         // Check if the player is moving
@@ -48,7 +48,7 @@ public class PlayerAudio : MonoBehaviour
             footstepCycleTimer += Time.deltaTime;
 
             // Check if it's time to play the next footstep sound
-            if (footstepCycleTimer >= temp) 
+            if (footstepCycleTimer >= spacing) 
             {
                 // Reset the footstep cycle timer
                 footstepCycleTimer = 0.0f;
