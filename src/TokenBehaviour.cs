@@ -8,7 +8,7 @@ public class TokenBehaviour : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        if (other.tag == ("Player"))
+        if (other.tag == "Player")
         {
             other.GetComponent<StatsManager>().tokens += 1;
             Destroy(this.gameObject);
@@ -18,8 +18,7 @@ public class TokenBehaviour : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float paceMulty = Time.deltaTime * 60;
-        yRot += 1 * paceMulty;
+        yRot += Time.deltaTime * 60;
 
         transform.rotation = Quaternion.Euler(0f, yRot, 0f);
         

@@ -38,7 +38,7 @@ public class WeaponPickUp : MonoBehaviour
 
     private void OnTriggerStay(Collider other)
     {
-        if (other.tag == ("Player") && weaponID != weaponModifiers.weaponID)
+        if (other.tag == "Player" && weaponID != weaponModifiers.weaponID)
         {
             buyPrompt.text = (pointReq.ToString() + " points for "+ WeaponName);
             if (inputs.Interacting && pointReq <= statsManager.Kills)
@@ -52,7 +52,7 @@ public class WeaponPickUp : MonoBehaviour
 
     private void OnTriggerExit(Collider other)
     {
-        if (other.tag == ("Player"))
+        if (other.tag == "Player")
         {
             buyPrompt.text = null;
         }
