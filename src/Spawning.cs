@@ -51,7 +51,7 @@ public class Spawning : MonoBehaviour
         {
             SpawnCDTimer = StartTimeCD;
             isSpawning = true;
-            int index = Mathf.RoundToInt(Random.Range(0, Spawners.Length));
+            int index = Random.Range(0, Spawners.Length);
             Instantiate(ZombiePrefab, Spawners[index].transform.position, transform.rotation);
             ZombieLimit--;
             zombiesKilled = 0;
@@ -61,7 +61,7 @@ public class Spawning : MonoBehaviour
         if (roundNum % 20 == 0 & !specialSpawned) 
         {
             specialSpawned = true;
-            int index = Mathf.RoundToInt(Random.Range(0, Spawners.Length));
+            int index = Random.Range(0, Spawners.Length);
             Instantiate(Specials[Random.Range(0, Specials.Length)], Spawners[index].transform.position,
                 transform.rotation);
         }
